@@ -28,7 +28,7 @@ public class BonusPartnerController : UIController
     private void OnPopUpCallBack (PopUpResponse pType)
     {
         print (pType.ToString());
-        if (pType == PopUpResponse.YES) {
+        if (pType == PopUpResponse.PopUp_Yes) {
             // Only a YES answer opens the link; any other response keeps the user in the game.
             Application.OpenURL (openingURL);
         }

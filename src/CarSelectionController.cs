@@ -239,12 +239,10 @@ public class CarSelectionController : UIController
         garage02.sharedMaterial.SetTexture ("_LightMap", null);
         grassRoad.sharedMaterial.SetTexture ("_LightMap", null);
 
-        // The loop clears the texture of the current car only, once per iteration, not of each
-        // car.
         for (int i = 0; i < _cars.Length; i++) {
             _cars [i].active = true;
 
-            Renderer carMesog = _cars [_currentIndex].renderer;
+            Renderer carMesog = _cars [i].renderer;
             carMesog.material.mainTexture = null;
         }
     }
@@ -523,7 +521,7 @@ public class CarSelectionController : UIController
         // The tutorial offer is cleared whatever the answer, so it appears only once.
         PlayerPrefs.SetInt (CONST.KEY_SHOW_TUTORIAL, 0);
 
-        if (pType == PopUpResponse.YES) {
+        if (pType == PopUpResponse.PopUp_Yes) {
             StartCoroutine(LoadLevelByName(CONST.TUTORIAL));
         }
     }

@@ -79,7 +79,7 @@ public class MainMenuController : UIController {
 
     private void OnPopUpCallBack(PopUpResponse pType) {
         print (pType.ToString());
-        if (pType == PopUpResponse.OK) {
+        if (pType == PopUpResponse.PopUp_Yes) {
             Application.OpenURL(openingURL);
         }
     }

@@ -229,11 +229,11 @@ public class OptionMenuController : UIController
 	#region Popup Methods
 	/// <summary>
 	/// Restores every snapshot value and then leaves for the main menu. Values are only written
-	/// back when the response equals PopUp_Done.
+	/// back when the answer is yes.
 	/// </summary>
 	private void OnCancelPopup(PopUpResponse pType)
 	{
-		if(pType == PopUpResponse.PopUp_Done)
+		if(pType == PopUpResponse.PopUp_Yes)
 		{
 			PlayerPrefs.SetInt(CONST.KEY_MUSIC_LIBRARY_USE, oldLibUse);
 			PlayerPrefs.SetInt(CONST.KEY_DIFFICULTY_LEVEL,  oldDiffValue);
@@ -259,7 +259,7 @@ public class OptionMenuController : UIController
 	/// </summary>
 	private void OnErasePopup(PopUpResponse pType)
 	{
-		if(pType == PopUpResponse.PopUp_Done)
+		if(pType == PopUpResponse.PopUp_Yes)
 		{
 			//Set the defaults
 			UnlockManager.GetInstance().SendMessage("SyncForFreshCareer");

@@ -197,7 +197,8 @@ public class RaceResultsController : UIController
 			}
 			else
 			{
-				long updatedCareerTotal = (long)(_careerTotal + _raceScore);
+				// On a return from the leaderboard the stored career total already holds this race.
+				long updatedCareerTotal = (prevScene != CONST.LEADER_BOARD) ? (long)(_careerTotal + _raceTotal) : _careerTotal;
 				
 				_raceTotalText.Text = _raceTotal.ToString();
 				
@@ -325,9 +326,8 @@ public class RaceResultsController : UIController
 			}
 			else
 			{
-				// The career total shown here adds only the raw race score, while the value saved
-				// in Start adds the race total including the time bonus.
-				long updatedCareerTotal = (long)(_careerTotal + _raceScore);
+				// The career total shown is the one Start saved: the race total with the time bonus.
+				long updatedCareerTotal = (long)(_careerTotal + _raceTotal);
 				
 				_raceTotalText.Text = _raceTotal.ToString();
 				
@@ -622,7 +622,7 @@ public class RaceResultsController : UIController
 	private void OnPopUpTryAgain(PopUpResponse pType)
 	{
 		print(pType.ToString());
-        if (pType == PopUpResponse.Yes)
+        if (pType == PopUpResponse.PopUp_Yes)
         {
             PlayerPrefs.SetInt("_stop_music", 1);
             UIMusicController.GetInstance().StopAudio();
@@ -647,7 +647,7 @@ public class RaceResultsController : UIController
 	private void OnPopUpLeaderBoard(PopUpResponse pType)
 	{
 		print(pType.ToString());
-        if (pType == PopUpResponse.Yes)
+        if (pType == PopUpResponse.PopUp_Yes)
         {
             openKeyBoard = true;
         }

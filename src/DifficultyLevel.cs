@@ -1,0 +1,5 @@
+public enum DifficultyLevel {
+	Beginner = 0,
+	Amateur,
+	Pro
+}

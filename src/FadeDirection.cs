@@ -1,0 +1,4 @@
+public enum FadeDirection {
+	FadeIn,
+	FadeOut
+}

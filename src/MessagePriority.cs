@@ -1,0 +1,5 @@
+public enum MessagePriority {
+	Low,
+	Normal,
+	High
+}

@@ -1,0 +1,3 @@
+// Stand-in for the EZ GUI plug-in: a plain sprite.
+public class SimpleSprite : SpriteRoot {
+}
