@@ -299,10 +299,7 @@ public static class Scenes {
 	}
 
 	static void Track(string name) {
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		Add<Camera>(cam);
-		Add<GUILayer>(cam);
+		MainCamera();
 		foreach (string mesh in new[] { "alpha_0001_mesh", "buildings_0001_mesh", "props_0001_mesh", "terrain_0001_mesh" }) Mesh("renderer", new GameObject(mesh));
 
 		GameObject markers = new GameObject(name);
