@@ -28,6 +28,7 @@ namespace UnityEngine {
 		static readonly List<Object> toDestroy = new List<Object>();
 		static readonly Dictionary<string, GameObject> prefabAssets = new Dictionary<string, GameObject>();
 		static readonly Dictionary<string, Type> componentTypes = new Dictionary<string, Type>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static List<MonoBehaviour> pendingAwake;
 		static string pendingLevel;
 		static int frameCount;
@@ -106,12 +107,15 @@ namespace UnityEngine {
 		// The method that a message or life-cycle call reaches: the most derived declaration of that
 		// name, private ones and base classes' private ones included.
 		static MethodInfo FindMethod(Type type, string name) {
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
+			MethodInfo found;
+			if (methods.TryGetValue((type, name), out found)) return found;
+			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType) {
 				foreach (MethodInfo m in t.GetMethods(Members)) {
-					if (m.Name == name && m.GetParameters().Length <= 1) return m;
+					if (m.Name == name && m.GetParameters().Length <= 1) { found = m; break; }
 				}
 			}
-			return null;
+			methods[(type, name)] = found;
+			return found;
 		}
 
 		static void Call(MonoBehaviour target, MethodInfo method, object value, bool hasValue) {
