@@ -9,6 +9,7 @@ public class GameUtil {
 	/// Lays the 480 x 320 design of each GUITexture out on the real screen with CONST's factors.
 	/// </summary>
 	public static void AdjustGUITexture(Object[] objs) {
+		adjusted.RemoveAll(o => o == null);
 		foreach(Object obj in objs) {
 			GUITexture tex = obj as GUITexture;
 			if(tex == null || adjusted.Contains(tex)) continue;
