@@ -205,6 +205,8 @@ public static class Scenes {
 			toggle.inactiveImage = Image(image + "_OFF");
 			toggle.target = ctrl;
 			toggle.message = toggles[i, 1];
+			// The game tab is the one open on entry.
+			if (toggles[i, 0] == "nav_settings_OFF") toggle.state = ButtonToggleState.ToggleActive;
 		}
 		string[,] sliders = { { "slider_knob_steering", "OnSensetivitySlider" }, { "slider_knob_music", "OnMusicSlider" }, { "slider_knob_sfx", "OnSfxSlider" } };
 		for (int i = 0; i < 3; i++) {
@@ -330,6 +332,7 @@ public static class Scenes {
 		hud.messageText = Text("message_text", hudGo);
 		hud.pauseButton = Add<UIButton>(Child("Pause", hudGo));
 		hud.resumeButton = Add<UIButton>(Child("Resume", hudGo));
+		hud.quitButton = Add<UIButton>(Child("Quit", hudGo));
 		GameObject sprite = Child("default_sprite", hudGo);
 		Add<Renderer>(sprite);
 		hud.DefaultSpriteUI = Add<SimpleSprite>(sprite);

@@ -490,6 +490,13 @@ public class GameController : MonoBehaviour
 			hudController.ShowGameFinished();
 		}
 		
+		// A race left from the pause keeps its best combo, with no score and no time bonus.
+		if ( evt.Type == GameEvent.GAME_LOST )
+		{
+			SaveComboData();
+			PlayerPrefs.SetFloat(CONST.KEY_RACE_TIME_LEFT,0);
+		}
+		
 		// The recording stops here; EndSequence1 plays it back as the replay.
 		recRef.SendMessage("stopRecording");
 		

@@ -2,8 +2,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The race HUD: timer, score, running combo, messages (countdown, time up, finish) and the pause
-/// and resume buttons. One instance, in the track scene.
+/// The race HUD: timer, score, running combo, messages (countdown, time up, finish) and the pause,
+/// resume and quit buttons. One instance, in the track scene.
 /// </summary>
 public class HUDController : MonoBehaviour {
 	private static HUDController instance = null;
@@ -14,6 +14,7 @@ public class HUDController : MonoBehaviour {
 	public SpriteText messageText;
 	public UIButton pauseButton;
 	public UIButton resumeButton;
+	public UIButton quitButton;
 	public GameObject ReplayUI;
 	public SimpleSprite DefaultSpriteUI;
 
@@ -30,6 +31,8 @@ public class HUDController : MonoBehaviour {
 		pauseButton.methodToInvoke = "OnPauseButton";
 		resumeButton.scriptWithMethodToInvoke = this;
 		resumeButton.methodToInvoke = "OnResumeButton";
+		quitButton.scriptWithMethodToInvoke = this;
+		quitButton.methodToInvoke = "OnQuitButton";
 		ReplayUI.active = false;
 		HideAll();
 	}
@@ -47,6 +50,7 @@ public class HUDController : MonoBehaviour {
 	public void ShowHUD() {
 		gameObject.BroadcastMessage("Hide", false, SendMessageOptions.DontRequireReceiver);
 		resumeButton.Hide(true);
+		quitButton.Hide(true);
 		messageText.Text = string.Empty;
 		comboText.Text = string.Empty;
 		scoreText.Text = "0";
@@ -81,6 +85,8 @@ public class HUDController : MonoBehaviour {
 
 	public void ShowGameFinished() {
 		messageText.Text = HUDMessages.RaceFinished;
+		scoreText.Text = GameController.GetInstance().TotalScore.ToString();
+		comboText.Text = string.Empty;
 	}
 
 	private void OnPauseButton() {
@@ -90,20 +96,30 @@ public class HUDController : MonoBehaviour {
 		GameController.GetInstance().SendMessage("OnGamePause", new GameEvent(GameEvent.PAUSE_GAME));
 		pauseButton.Hide(true);
 		resumeButton.Hide(false);
+		quitButton.Hide(false);
 	}
 
 	private void OnResumeButton() {
 		GameController.GetInstance().SendMessage("OnGameResume", new GameEvent(GameEvent.RESUME_GAME));
 	}
 
+	// Leaves the paused race unfinished, through the race's end.
+	private void OnQuitButton() {
+		resumeButton.Hide(true);
+		quitButton.Hide(true);
+		GameController.GetInstance().SendMessage("OnGameEnd", new GameEvent(GameEvent.GAME_LOST));
+	}
+
 	void OnGameResume(RREvent evt) {
 		resumeButton.Hide(true);
+		quitButton.Hide(true);
 		pauseButton.Hide(false);
 	}
 
 	void OnGameEnd(RREvent evt) {
 		pauseButton.Hide(true);
 		resumeButton.Hide(true);
+		quitButton.Hide(true);
 		comboText.Text = string.Empty;
 	}
 }

@@ -344,8 +344,8 @@ public class RaceResultsController : UIController
 	
 	private void UnlockItems()
 	{
-		// Buttons unlock on the first step, so the player can leave while popups are still being
-		// shown.
+		// Buttons unlock on the first step, but they take no touch while a popup is shown, so the
+		// player leaves only once the popups are answered.
 		_buttonLocked = false;
 
 		// With the "wifi" flag set to 1, no placing, unlock or submit popups are shown; the

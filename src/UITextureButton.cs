@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A GUITexture button: a touch on it shows touchedImage, and on release it sends message to target
 /// and shows normalImage again. Only what the camera's GUILayer hits is pressed, so a button moved
-/// to the Ignore Raycast layer takes no taps.
+/// to the Ignore Raycast layer takes no taps, nor does any while the pop-up is visible.
 /// </summary>
 public class UITextureButton : MonoBehaviour {
 	public Texture2D normalImage;
@@ -22,6 +22,10 @@ public class UITextureButton : MonoBehaviour {
 	void Update() {
 		Camera cam = Camera.main;
 		if(!cam) {
+			return;
+		}
+		// While the pop-up shows, only its own buttons answer.
+		if(PopUpManager.GetInstance().IsPopupVisible()) {
 			return;
 		}
 		GUILayer layer = cam.GetComponent("GUILayer") as GUILayer;

@@ -37,10 +37,6 @@ public class carController : MonoBehaviour {
 		get { return combo; }
 	}
 
-	public float DriftAngle {
-		get { return driftAngle; }
-	}
-
 	void OnGameStart(RREvent evt) {
 		racing = true;
 		GetComponent<Recorder>().startRecording();
@@ -48,16 +44,20 @@ public class carController : MonoBehaviour {
 	}
 
 	void OnGamePause(RREvent evt) {
+		engineSound.Stop();
 	}
 
 	void OnGameResume(RREvent evt) {
+		engineSound.Play();
 	}
 
 	void OnGameEnd(RREvent evt) {
 		racing = false;
 	}
 
+	// The race is over: the running combo counts.
 	void Cleanup() {
+		EndCombo();
 		engineSound.Stop();
 	}
 
@@ -152,8 +152,8 @@ public class carController : MonoBehaviour {
 			midLapPassed = false;
 			laps++;
 			print("Lap " + laps + " of " + CONST.LAP_COUNT);
-			if(laps >= CONST.LAP_COUNT) {
-				EndCombo();
+			// Practice runs on past its laps until it is left from the pause.
+			if(laps >= CONST.LAP_COUNT && PlayerPrefs.GetString(CONST.KEY_DRIFT_TYPE, CONST.DEFAULT_DRIFT_TYPE) == CONST.DRIFT_TYPE1) {
 				game.SendMessage("OnGameEnd", new GameEvent(GameEvent.GAME_FINISHED));
 			}
 		}

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -40,12 +41,23 @@ public class MenuTests {
 
 	[Fact]
 	public void TheMusicLibraryIsAskedAndAnEmptyOneKeepsTheGameMusic() {
-		GameRun run = AtOptions();
-		run.Do("tap nav_audio_OFF", "tap btn_your_library_OFF");
-		Assert.Equal(1, GameRun.Int(CONST.KEY_MUSIC_LIBRARY_USE));
-		Assert.Contains("[music picker] no music in the library", run.Do("wait 1"));
-		Assert.Equal(0, GameRun.Int(CONST.KEY_MUSIC_LIBRARY_USE));
-		Assert.Contains("texture btn_your_library_OFF: Images/option_menu/btn_your_library_OFF", run.Show());
+		// The run's user has a home of their own, with no music in it.
+		string home = System.Environment.GetEnvironmentVariable("HOME"), config = System.Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+		string emptyHome = Directory.CreateTempSubdirectory().FullName;
+		System.Environment.SetEnvironmentVariable("HOME", emptyHome);
+		System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+		try {
+			GameRun run = AtOptions();
+			run.Do("tap nav_audio_OFF", "tap btn_your_library_OFF");
+			Assert.Equal(1, GameRun.Int(CONST.KEY_MUSIC_LIBRARY_USE));
+			Assert.Contains("[music picker] no music in the library", run.Do("wait 1"));
+			Assert.Equal(0, GameRun.Int(CONST.KEY_MUSIC_LIBRARY_USE));
+			Assert.Contains("texture btn_your_library_OFF: Images/option_menu/btn_your_library_OFF", run.Show());
+		} finally {
+			System.Environment.SetEnvironmentVariable("HOME", home);
+			System.Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+			Directory.Delete(emptyHome, true);
+		}
 	}
 
 	[Fact]

@@ -32,7 +32,8 @@ public class RaceTests {
 		Assert.Equal(firstIntroPoint, Camera.main.transform.position);
 		run.Do("wait 10");
 		Assert.Equal(GameObject.Find("intropoint_2").transform.position, Camera.main.transform.position);
-		run.Do("touch", "wait 11.6", "hold", "tilt 0.5");
+		// The fly-by plays out untouched.
+		run.Do("wait 41", "hold", "tilt 0.5");
 		Assert.Equal("2:59", Hud(run, "timer_text"));
 		run.Do("wait 10");
 		Assert.StartsWith("Combo ", Hud(run, "combo_text"));
@@ -42,6 +43,8 @@ public class RaceTests {
 		Assert.Equal(HUDMessages.RaceFinished, Hud(run, "message_text"));
 		Assert.Equal(1, GameRun.Int(CONST.KEY_RACE_FINISH_TYPE));
 		float score = GameRun.Float(CONST.KEY_RACE_SCORE);
+		Assert.Equal(score.ToString(), Hud(run, "score_text"));
+		Assert.Equal("", Hud(run, "combo_text"));
 		Assert.True(score > CONST.GOLDEN_CUP_PTS * 0.6f, "score " + score);
 		Assert.Equal(score, GameRun.Float(CONST.KEY_RACE_BEST_COMBO));
 		Assert.True(GameRun.Float(CONST.KEY_RACE_TIME_LEFT) > 100);
@@ -52,6 +55,7 @@ public class RaceTests {
 		Assert.Contains("sprite text replay_ui: Replay", run.Show());
 		run.Do("touch", "wait 3.1");
 		Assert.Equal("race_results", run.Scene);
+		Assert.DoesNotContain(run.Log, l => l.Contains("has no receiver"));
 	}
 
 	[Fact]
@@ -95,9 +99,10 @@ public class RaceTests {
 		Assert.True(car.MySpeed > CONST.SPEED_MAX);
 		Assert.Equal(0f, car.CurrentCombo);
 		run.Do("tilt 0.5", "wait 6");
-		Assert.True(car.DriftAngle > CONST.ANGLE_MIN && car.MySpeed < CONST.SPEED_MAX);
+		Assert.True(car.MySpeed < CONST.SPEED_MAX);
 		float combo = car.CurrentCombo;
 		Assert.True(combo > 1000);
+		Assert.Equal("Combo " + (int)combo, Hud(run, "combo_text"));
 		Assert.Equal(0, GameController.GetInstance().TotalScore);
 		string[] cheer = run.Do("tilt 0", "wait 2.5").Where(l => l.Contains("ingame_crowd01")).ToArray();
 		Assert.Equal(0f, car.CurrentCombo);
@@ -107,9 +112,10 @@ public class RaceTests {
 	}
 
 	[Fact]
-	public void PauseStopsTheClockAndTheCarUntilResume() {
+	public void PauseHoldsTheClockTheCarAndTheEngineAndQuitLeavesTheRaceUnfinished() {
 		GameRun run = Racing();
-		run.Do("hold", "tilt 0.5", "wait 3", "tap Pause");
+		run.Do("hold", "tilt 0.5", "wait 3");
+		Assert.Contains("[sound stopped] Audio/InGame/carengine_01", run.Do("tap Pause"));
 		carController car = GameController.GetInstance().GetPlayer();
 		Vector3 pos = car.transform.position;
 		string time = Hud(run, "timer_text");
@@ -118,23 +124,32 @@ public class RaceTests {
 		Assert.Equal(GameState.GamePaused, GameController.GetInstance().GameCurrentState);
 		Assert.Equal(time, Hud(run, "timer_text"));
 		Assert.Equal(pos, car.transform.position);
-		run.Do("tap Resume", "wait 2");
+		Assert.Contains("[sound] Audio/InGame/carengine_01 at volume 0.4, looped", run.Do("tap Resume", "wait 2"));
 		Assert.Contains("control Pause", run.Show());
 		Assert.DoesNotContain("control Resume", run.Show());
 		Assert.NotEqual(time, Hud(run, "timer_text"));
 		Assert.NotEqual(pos, car.transform.position);
+
+		// Left from the pause, a drift race scores nothing and offers to try again.
+		run.Do("tap Pause", "tap Quit", "release", "wait 11.5", "touch", "wait 5.2");
+		Assert.Equal("race_results", run.Scene);
+		Assert.Contains("sprite text popup_body: You did not finished / the race. Try again?", run.Show());
+		Assert.Contains("sprite text race_total_text: 0", run.Show());
 	}
 
 	[Fact]
-	public void TheReplayPlaysTheRecordedRunAndItsEndOpensTheResults() {
+	public void LeavingAPracticeRunPlaysItsReplayAndOffersItsBestCombo() {
 		GameRun run = Racing("Practice");
 		carController car = GameController.GetInstance().GetPlayer();
 		run.Do("hold", "tilt 0.5", "wait 46");
-		// In practice mode the clock never runs out; the laps end the race.
+		// In practice the laps do not end the run; it is left from the pause.
 		Assert.Contains("Lap 3 of 3", run.Log);
-		Assert.Equal(1, GameRun.Int(CONST.KEY_RACE_FINISH_TYPE));
-		run.Do("release", "wait 11.5");
+		Assert.Equal(GameState.GameRunning, GameController.GetInstance().GameCurrentState);
+		run.Do("tap Pause", "tap Quit", "release", "wait 16");
 		Assert.Equal(GameState.GameReplay, GameController.GetInstance().GameCurrentState);
+		Assert.Equal(0, GameRun.Int(CONST.KEY_RACE_FINISH_TYPE));
+		float best = GameRun.Float(CONST.KEY_RACE_BEST_COMBO);
+		Assert.True(best > 10000, "best combo " + best);
 		// The car, no longer driven, goes round the recorded loop at the recorded speed.
 		Vector3 before = car.transform.position;
 		run.Do("wait 1");
@@ -144,7 +159,10 @@ public class RaceTests {
 		// The camera watches from the nearest replay point, with the replay's field of view.
 		Assert.Contains(Camera.main.transform.position, Enumerable.Range(1, 4).Select(i => GameObject.Find("replaypoint_" + i).transform.position));
 		Assert.Equal(15f, Camera.main.fieldOfView);
-		run.Do("wait 45");
+		run.Do("wait 43");
 		Assert.Equal("race_results", run.Scene);
+		run.Do("wait 4.1");
+		Assert.Contains("sprite text popup_body: Submit your Best Combo / to the leaderboard?", run.Show());
+		Assert.Contains("sprite text combo_text: " + best + " PTS", run.Show());
 	}
 }

@@ -78,7 +78,7 @@ public class ResultsTests {
 		Assert.Equal(6200f, GameRun.Float(CONST.KEY_RACE_SCORE));
 		// The buttons answer with the locked sound until the unlock steps begin.
 		Assert.Contains("[sound] Audio/UI/locked_sound at volume 0.4", run.Do("tap Continue"));
-		run.Do("wait 2", "tap popup_no", "tap Continue", "wait 2");
+		run.Do("wait 2", "tap popup_no", "tap popup_no", "tap Continue", "wait 2");
 		Assert.Equal("track_selection", run.Scene);
 	}
 
@@ -90,7 +90,7 @@ public class ResultsTests {
 		Assert.Equal("Congratulations! / You finished in third place.", Body(run));
 		run.Do("tap popup_close", "tap popup_close", "tap popup_yes", "wait 0.1", "type ", "tap Submit", "wait 2");
 		Assert.Equal("Not_Valid_Name", GameRun.Str(CONST.KEY_PLAYER_NAME));
-		run.Do("wait 1", "tap Back", "wait 3");
+		run.Do("wait 1", "tap popup_no", "tap Back", "wait 3");
 		Assert.Equal("race_results", run.Scene);
 		Assert.Equal("31000", Text(run, "current_total_text"));
 		Assert.Equal(31000f, GameRun.Float(CONST.KEY_CAREER_TOATL + "1"));

@@ -119,7 +119,8 @@ public class StartUpTests {
 		GameRun run = new GameRun();
 		Assert.Contains("[sound] Audio/Music/intro_loop at volume 0.7, looped", run.Do("wait 11"));
 		UIMusicController music = UIMusicController.GetInstance();
-		Assert.DoesNotContain(run.Log.Skip(run.Log.Count), l => l.Contains("intro_loop"));
+		// Another menu scene keeps the loop playing rather than starting it again.
+		Assert.DoesNotContain(run.Do("tap Options", "wait 3"), l => l.Contains("intro_loop"));
 		music.PlayMusic(UIMusicController.TRACK);
 		music.PlayMusic(UIMusicController.INTRO_LOOP);
 		music.PlayMusic(UIMusicController.TRACK);
@@ -131,12 +132,14 @@ public class StartUpTests {
 	[Fact]
 	public void MainMenuButtonsStoreTheModeAndOpenTheirScreens() {
 		GameRun run = GameRun.AtMainMenu();
-		run.Do("wait 1", "tap Practice", "wait 3");
+		run.Do("wait 1", "tap Practice", "wait 3", "tap popup_no");
 		Assert.Equal(CONST.DRIFT_TYPE2, GameRun.Str(CONST.KEY_DRIFT_TYPE));
 		Assert.Equal("car_selection", run.Scene);
 		foreach (string[] button in new[] { new[] { "Options", "options" }, new[] { "Bonus", "bonus_screen" }, new[] { "Leaderboard", "leader_board" }, new[] { "Drift", "car_selection" } }) {
 			run.Do("load mainMenu", "wait 1.5", "tap " + button[0], "wait 3");
 			Assert.Equal(button[1], run.Scene);
+			// The leaderboard offers its local board when offline.
+			if (button[1] == "leader_board") run.Do("tap popup_no");
 		}
 		Assert.Equal(CONST.DRIFT_TYPE1, GameRun.Str(CONST.KEY_DRIFT_TYPE));
 		run.Do("load mainMenu", "wait 1.5");
@@ -155,8 +158,12 @@ public class StartUpTests {
 			Assert.Contains("App Validity: False", run.Log);
 			Assert.Contains("sprite text popup_body: Licensing Failed / Make sure you are connected / and launch the game again.", run.Show());
 			Assert.Contains("control popup_title: PopUp_Title_Exit", run.Show());
+			// The menu's buttons take no touch under the pop-up.
+			run.Do("tap Drift", "wait 3");
+			Assert.Equal("mainMenu", run.Scene);
+			Assert.Contains("control popup_close", run.Show());
 			Assert.False(run.Player.Do("tap popup_close"));
-			int url = run.Log.IndexOf("[open url] https://market.android.com/details?id=com.example.driftmode".Replace("driftmode", "driftmania"));
+			int url = run.Log.IndexOf("[open url] https://market.android.com/details?id=com.example.driftmania");
 			Assert.True(url >= 0 && run.Log.IndexOf("[quit]") > url);
 		} finally {
 			File.Delete(prefs);

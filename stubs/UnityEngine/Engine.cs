@@ -17,7 +17,6 @@ namespace UnityEngine {
 
 		public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 		public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>>();
-		public static readonly List<string> Errors = new List<string>();
 		public static Action<string> Log = Console.WriteLine;
 		public static bool QuitRequested;
 
@@ -38,7 +37,7 @@ namespace UnityEngine {
 		public static void Reset() {
 			foreach (GameObject go in Objects.ToArray()) DestroyNow(go);
 			Objects.Clear(); behaviours.Clear(); invocations.Clear(); routines.Clear(); toDestroy.Clear();
-			Scenes.Clear(); Prefabs.Clear(); prefabAssets.Clear(); Errors.Clear();
+			Scenes.Clear(); Prefabs.Clear(); prefabAssets.Clear();
 			pendingAwake = null; pendingLevel = null; frameCount = 0; fixedTime = 0; QuitRequested = false;
 			Time.time = 0; Time.deltaTime = FrameTime;
 			Application.loadedLevelName = "";
@@ -48,11 +47,6 @@ namespace UnityEngine {
 		}
 
 		internal static void Register(GameObject go) { Objects.Add(go); }
-
-		internal static void Error(string message) {
-			Errors.Add(message);
-			Log(message);
-		}
 
 		// Runs build, then calls Awake on every script it made, as a scene load or Instantiate does.
 		public static T Build<T>(Func<T> build) {
@@ -130,7 +124,7 @@ namespace UnityEngine {
 				IEnumerator routine = result as IEnumerator;
 				if (routine != null) StartCoroutine(target, routine);
 			} catch (TargetInvocationException e) {
-				Error("Exception in " + target.GetType().Name + "." + method.Name + ": " + e.InnerException);
+				Log("Exception in " + target.GetType().Name + "." + method.Name + ": " + e.InnerException);
 			}
 		}
 
@@ -150,7 +144,7 @@ namespace UnityEngine {
 				Call(mb, m, value, hasValue);
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) {
-				Error("SendMessage " + methodName + " has no receiver!");
+				Log("SendMessage " + methodName + " has no receiver!");
 			}
 		}
 
@@ -164,7 +158,7 @@ namespace UnityEngine {
 		internal static void Invoke(MonoBehaviour target, string methodName, float delay) {
 			MethodInfo m = FindMethod(target.GetType(), methodName);
 			if (m == null) {
-				Error("Trying to Invoke method: " + target.GetType().Name + "." + methodName + " couldn't be called.");
+				Log("Trying to Invoke method: " + target.GetType().Name + "." + methodName + " couldn't be called.");
 				return;
 			}
 			invocations.Add(new Invocation { target = target, method = m, time = Time.time + delay });
@@ -186,7 +180,7 @@ namespace UnityEngine {
 				try {
 					more = top.MoveNext();
 				} catch (Exception e) {
-					Error("Exception in coroutine of " + r.owner.GetType().Name + ": " + e);
+					Log("Exception in coroutine of " + r.owner.GetType().Name + ": " + e);
 					more = false;
 					r.stack.Clear();
 					break;
@@ -267,7 +261,7 @@ namespace UnityEngine {
 		public static void LoadLevelNow(string name) {
 			Action build;
 			if (!Scenes.TryGetValue(name, out build)) {
-				Error("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				Log("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
 				return;
 			}
 			foreach (GameObject go in Objects.ToArray()) {
