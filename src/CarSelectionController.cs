@@ -193,10 +193,11 @@ public class CarSelectionController : UIController
         // Unlock keys are numbered from 1, so index 0 checks "Unlock_Car1".
         _isLocked = _unlockManager.IsLocked (_unlockManager.NameToKey (strPrefix + (_currentIndex + 1)), _diffLevel);
 
-        // A locked saved car falls back to car 0, but _colorIndex is still the locked car's saved
-        // colour.
+        // A locked saved car falls back to car 0, which is never locked, in car 0's saved colour.
         if (_isLocked) {
             _currentIndex = 0;
+            _colorIndex = PlayerPrefs.GetInt (CONST.KEY_LAST_SELECTED_COLOR + _currentIndex, 0);
+            _isLocked = false;
         }
 
         ChangeColor (_currentIndex, _colorIndex);
@@ -283,8 +284,8 @@ public class CarSelectionController : UIController
             }
 
             if (t.phase == TouchPhase.Ended) {
+                usingUserFinger = false;
                 if (touchStartPoint.y < touchMaxY && touchStartPoint.y > touchMinY) {
-                    usingUserFinger = false;
                     touchEndPoint = t.position;
 
                     this.startedTouch = false;

@@ -63,6 +63,7 @@ public class Recorder : MonoBehaviour {
     void stopPlayBack() {
         isActive = false;
         isRecording = false;
+        isReplaying = false;
     }
 
     public void startRecording()

@@ -6,25 +6,28 @@ public class UnlockManager : MonoBehaviour {
 	// GAMEOBJECT AWAKE FUNCTION
 	void Awake() {
 		// Singleton guard: the first instance survives scene loads and any later copy destroys
-		// itself. The code below still runs on the copy in the same frame, because Destroy takes
-		// effect only at the end of the frame.
+		// itself and does nothing more.
 		if (instance == null) {
 			instance = this;
 			DontDestroyOnLoad(this.gameObject);
 		} else {
 			Destroy(this.gameObject);
+			return;
 		}
 		
 		// This clears the unlocked-track counter on every launch, before any install or version
 		// check.
 		PlayerPrefs.SetInt(CONST.KEY_UNLOCKED_TRACK, 0);
 
-		// Clearing the install flag here makes Start run SyncForFreshCareer. That happens on a
-		// fresh-install build or when IsUpdateVersion reports a newer version, so an update wipes
-		// progress the same way a first install does.
-		if(CONST.FRESH_INSTALL == 1 ||IsUpdateVersion())
+		// Clearing the install flag here makes Start run SyncForFreshCareer on a fresh-install
+		// build. An update keeps the career and offers the tutorial again.
+		if(CONST.FRESH_INSTALL == 1)
 		{
 			PlayerPrefs.SetInt(CONST.KEY_APP_INSTALL, 0);
+		}
+		else if(IsUpdateVersion())
+		{
+			PlayerPrefs.SetInt(CONST.KEY_SHOW_TUTORIAL, 1);
 		}
 	}
 
@@ -34,6 +37,7 @@ public class UnlockManager : MonoBehaviour {
 
 	// GAMEOBJECT START FUNCTION
 	void Start() {	
+		if (instance != this) return;
 		//UPDATE APP USE REVIEW COUNTER BY 1
 		int run_value = (PlayerPrefs.GetInt(CONST.KEY_APP_RUN_COUNT, 0));
 		PlayerPrefs.SetInt(CONST.KEY_APP_RUN_COUNT, run_value + 1); 
@@ -45,7 +49,7 @@ public class UnlockManager : MonoBehaviour {
 		//CHECK IF APP IS INSTALLED
 		int new_install = PlayerPrefs.GetInt(CONST.KEY_APP_INSTALL, 0);
 			// Zero means either that no install was ever recorded or that Awake just cleared the
-			// flag for an update.
+			// flag on a fresh-install build.
 			if(new_install == 0) {
 				SyncForFreshCareer();
 			}
@@ -235,9 +239,9 @@ public class UnlockManager : MonoBehaviour {
 			LockItem(UnlockKey.Unlock_Track2, 0);LockItem(UnlockKey.Unlock_Track3,0);LockItem(UnlockKey.Unlock_Track4,0);
 			LockItem(UnlockKey.Unlock_Track5, 0);LockItem(UnlockKey.Unlock_Track6,0);LockItem(UnlockKey.Unlock_Track7,0);LockItem(UnlockKey.Unlock_Track8,0);
 			
-			// This is written through UnlockItem, so while the "wifi" pref is 1 the starter car
-			// and track stay locked.
-			UnlockItem(UnlockKey.Unlock_Car1, 0);UnlockItem(UnlockKey.Unlock_Track1, 0);
+			// Written directly, not through UnlockItem, so the starter car and track open even
+			// while the "wifi" pref is 1.
+			PlayerPrefs.SetInt(UnlockKey.Unlock_Car1 + "0", 1);PlayerPrefs.SetInt(UnlockKey.Unlock_Track1 + "0", 1);
 
 			
 			
@@ -249,7 +253,7 @@ public class UnlockManager : MonoBehaviour {
 			LockItem(UnlockKey.Unlock_Track2, 1);LockItem(UnlockKey.Unlock_Track3,1);LockItem(UnlockKey.Unlock_Track4,1);
 			LockItem(UnlockKey.Unlock_Track5, 1);LockItem(UnlockKey.Unlock_Track6,1);LockItem(UnlockKey.Unlock_Track7,1);LockItem(UnlockKey.Unlock_Track8,1);
 
-			UnlockItem(UnlockKey.Unlock_Car1, 1);UnlockItem(UnlockKey.Unlock_Track1, 1);
+			PlayerPrefs.SetInt(UnlockKey.Unlock_Car1 + "1", 1);PlayerPrefs.SetInt(UnlockKey.Unlock_Track1 + "1", 1);
 
 
 
@@ -261,7 +265,7 @@ public class UnlockManager : MonoBehaviour {
 			LockItem(UnlockKey.Unlock_Track2, 2);LockItem(UnlockKey.Unlock_Track3,2);LockItem(UnlockKey.Unlock_Track4,2);
 			LockItem(UnlockKey.Unlock_Track5, 2);LockItem(UnlockKey.Unlock_Track6,2);LockItem(UnlockKey.Unlock_Track7,2);LockItem(UnlockKey.Unlock_Track8,2);
 
-			UnlockItem(UnlockKey.Unlock_Car1, 2);UnlockItem(UnlockKey.Unlock_Track1, 2);
+			PlayerPrefs.SetInt(UnlockKey.Unlock_Car1 + "2", 1);PlayerPrefs.SetInt(UnlockKey.Unlock_Track1 + "2", 1);
 			// END OF UNLOCK ITEMS
 
             if (CONST.CHEAT_VALUE == 1)

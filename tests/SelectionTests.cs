@@ -57,10 +57,12 @@ public class SelectionTests {
 
 		PlayerPrefs.SetInt(CONST.KEY_DIFFICULTY_LEVEL, 0);
 		run.Do("wait 1", "tap Drift", "wait 3");
-		// The stored car is locked at this difficulty: the first car is shown, in the stored car's
-		// colour, and the tutorial is not offered again.
-		Assert.Contains("mesh silvia_mesh: " + CarTextures + "silvia/car_color_01", run.Show());
+		// The stored car is locked at this difficulty: the first car is shown, in its own colour,
+		// and the tutorial is not offered again.
+		Assert.Contains("mesh silvia_mesh: " + CarTextures + "silvia/car_color_00", run.Show());
 		Assert.DoesNotContain("control popup_yes", run.Show());
+		run.Do("tap Continue", "wait 2");
+		Assert.Equal("track_selection", run.Scene);
 	}
 
 	[Fact]
@@ -75,6 +77,12 @@ public class SelectionTests {
 		float swiped = Mathf.DeltaAngle(before, platform.eulerAngles.y);
 		Assert.True(idle > 0 && idle < 1);
 		Assert.True(swiped > 5, "turned " + swiped);
+		// A touch above the band, off the buttons, does not take up the last swipe again.
+		run.Do("wait 3", "tap car_specs");
+		before = platform.eulerAngles.y;
+		run.Do("wait 0.2");
+		float after = Mathf.DeltaAngle(before, platform.eulerAngles.y);
+		Assert.True(after < 5, "turned " + after);
 	}
 
 	[Fact]

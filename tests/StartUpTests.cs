@@ -48,7 +48,7 @@ public class StartUpTests {
 	}
 
 	[Fact]
-	public void LaterRunsCountUpAndKeepProgressUntilANewVersion() {
+	public void LaterRunsCountUpAndKeepProgressThroughANewVersion() {
 		string prefs = Path.GetTempFileName();
 		try {
 			GameRun.AtMainMenu();
@@ -59,11 +59,18 @@ public class StartUpTests {
 			Assert.Equal(2, GameRun.Int(CONST.KEY_APP_RUN_COUNT));
 			Assert.False(UnlockManager.GetInstance().IsLocked(UnlockKey.Unlock_Car3, 1));
 
-			// An older stored version is an update, which resets the career once.
+			// An older stored version is an update, which keeps the career and offers the tutorial.
 			PlayerPrefs.SetString(CONST.KEY_APP_VERSION, "1.1");
+			PlayerPrefs.SetInt(CONST.KEY_SHOW_TUTORIAL, 0);
 			PlayerPrefs.Save();
-			new GameRun(iPhoneGeneration.iPhone3GS, prefs).Do("wait 1");
-			Assert.True(UnlockManager.GetInstance().IsLocked(UnlockKey.Unlock_Car3, 1));
+			GameRun run = new GameRun(iPhoneGeneration.iPhone3GS, prefs);
+			run.Do("wait 1");
+			Assert.False(UnlockManager.GetInstance().IsLocked(UnlockKey.Unlock_Car3, 1));
+			Assert.Equal(1, GameRun.Int(CONST.KEY_SHOW_TUTORIAL));
+			Assert.Equal(CONST.APP_VERSION, GameRun.Str(CONST.KEY_APP_VERSION));
+			Assert.Equal(3, GameRun.Int(CONST.KEY_APP_RUN_COUNT));
+			// The first scene's second copy of the manager counts no run.
+			run.Do("load " + Scenes.FIRST_SCENE, "wait 1");
 			Assert.Equal(3, GameRun.Int(CONST.KEY_APP_RUN_COUNT));
 		} finally {
 			File.Delete(prefs);
@@ -85,6 +92,16 @@ public class StartUpTests {
 		PlayerPrefs.SetInt("wifi", 1);
 		unlocks.UnlockItem(UnlockKey.Unlock_Car2, 0);
 		Assert.True(unlocks.IsLocked(UnlockKey.Unlock_Car2, 0));
+		// A new career still opens the first car and track.
+		string prefs = Path.GetTempFileName();
+		try {
+			File.WriteAllText(prefs, "wifi\ti\t1\n");
+			new GameRun(iPhoneGeneration.iPhone3GS, prefs).Do("wait 1");
+		} finally {
+			File.Delete(prefs);
+		}
+		Assert.False(UnlockManager.GetInstance().IsLocked(UnlockKey.Unlock_Car1, 1));
+		Assert.False(UnlockManager.GetInstance().IsLocked(UnlockKey.Unlock_Track1, 2));
 	}
 
 	[Fact]
