@@ -89,7 +89,7 @@ public class BonusController : UIController
         PlaySoundById(UISound.CHANGE_SELECTION_SOUND);
 
         // Moving the thumbs off layer 17 stops them taking taps while the image is shown.
-        LoackAllButton ();
+        LockAllButton ();
     }
 
     private void OnThumb2 ()
@@ -102,7 +102,7 @@ public class BonusController : UIController
 
         PlaySoundById(UISound.CHANGE_SELECTION_SOUND);
 
-        LoackAllButton ();
+        LockAllButton ();
     }
 
     private void OnThumb3 ()
@@ -115,7 +115,7 @@ public class BonusController : UIController
 
         PlaySoundById(UISound.CHANGE_SELECTION_SOUND);
 
-        LoackAllButton ();
+        LockAllButton ();
     }
 
     private void OnThumb4 ()
@@ -128,7 +128,7 @@ public class BonusController : UIController
 
         PlaySoundById(UISound.CHANGE_SELECTION_SOUND);
 
-        LoackAllButton ();
+        LockAllButton ();
     }
 
     private void OnFullScreenTouch ()
@@ -141,7 +141,7 @@ public class BonusController : UIController
         Invoke ("UnlockAllButton", 1.5f);
     }
 
-    private void LoackAllButton ()
+    private void LockAllButton ()
     {
         Object[] guiTextures = FindObjectsOfType (typeof(GUITexture));
 

@@ -208,7 +208,7 @@ public class CONST {
 	public static string KEY_APP_INSTALL = "AppInstallCount";
 	
 	public static string KEY_PLAYER_NAME = "PlayerName";
-	public static string KEY_CAREER_TOATL = "CareerTotal";
+	public static string KEY_CAREER_TOTAL = "CareerTotal";
 	public static string KEY_DRIFT_TYPE = "DriftType";
 	public static string KEY_TRACK_NAME = "TrackName";
 	/// <summary>

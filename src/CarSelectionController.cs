@@ -206,10 +206,10 @@ public class CarSelectionController : UIController
         
         if (CONST.IS_IPAD) {
             // Scales by the width ratio to the base layout, then adds the UI Y offset.
-            float heightFactor = (float)Screen.width / (float)CONST.BASE_WIDTH;
+            float widthFactor = (float)Screen.width / (float)CONST.BASE_WIDTH;
 
-            touchMinY = (int)(touchMinY * heightFactor) + CONST.UI_Y_OFFSET;
-            touchMaxY = (int)(touchMaxY * heightFactor) + CONST.UI_Y_OFFSET;
+            touchMinY = (int)(touchMinY * widthFactor) + CONST.UI_Y_OFFSET;
+            touchMaxY = (int)(touchMaxY * widthFactor) + CONST.UI_Y_OFFSET;
 
             _lockPos = new Vector3 (0.4f, 0.42f, 0f);
         }
@@ -243,8 +243,8 @@ public class CarSelectionController : UIController
         for (int i = 0; i < _cars.Length; i++) {
             _cars [i].active = true;
 
-            Renderer carMesog = _cars [i].renderer;
-            carMesog.material.mainTexture = null;
+            Renderer carRenderer = _cars [i].renderer;
+            carRenderer.material.mainTexture = null;
         }
     }
 
@@ -330,14 +330,14 @@ public class CarSelectionController : UIController
             _colorIndex = PlayerPrefs.GetInt (CONST.KEY_LAST_SELECTED_COLOR + _currentIndex, 0);
 
             ChangeColor (_currentIndex, _colorIndex);
-            PopUpManager.GetInstance ().HideLoackedPopUp ();
+            PopUpManager.GetInstance ().HideLockedPopUp ();
 
         } else {
-            Renderer carMesog = _cars [_currentIndex].renderer;
+            Renderer carRenderer = _cars [_currentIndex].renderer;
             // A locked car uses the shared "locked" texture instead of a colour.
-            carMesog.material.mainTexture = LoadTexture (GetCarTextureBasePath () + "locked");
+            carRenderer.material.mainTexture = LoadTexture (GetCarTextureBasePath () + "locked");
 
-            PopUpManager.GetInstance ().ShowLoackedPopUp (_lockPos, true);
+            PopUpManager.GetInstance ().ShowLockedPopUp (_lockPos, true);
         }
     }
 
@@ -365,12 +365,12 @@ public class CarSelectionController : UIController
             _colorIndex = PlayerPrefs.GetInt (CONST.KEY_LAST_SELECTED_COLOR + _currentIndex, 0);
 
             ChangeColor (_currentIndex, _colorIndex);
-            PopUpManager.GetInstance ().HideLoackedPopUp ();
+            PopUpManager.GetInstance ().HideLockedPopUp ();
         } else {
-            Renderer carMesog = _cars [_currentIndex].renderer;
-            carMesog.material.mainTexture = LoadTexture (GetCarTextureBasePath () + "locked");
+            Renderer carRenderer = _cars [_currentIndex].renderer;
+            carRenderer.material.mainTexture = LoadTexture (GetCarTextureBasePath () + "locked");
 
-            PopUpManager.GetInstance ().ShowLoackedPopUp (_lockPos, true);
+            PopUpManager.GetInstance ().ShowLockedPopUp (_lockPos, true);
         }
     }
 
@@ -486,10 +486,10 @@ public class CarSelectionController : UIController
         PlayerPrefs.SetInt (CONST.KEY_LAST_SELECTED_COLOR + _currentIndex, _colorIndex);
 
         string filename = GetCarTextureBasePath () + (string)_carNames [carIndex] + "/car_color_0" + colorIndex;
-        Renderer carMesog = _cars [carIndex].renderer;
+        Renderer carRenderer = _cars [carIndex].renderer;
         // Renderer.material makes a per-object copy of the material, so the shared garage
         // materials are not affected.
-        carMesog.material.mainTexture = LoadTexture (filename);
+        carRenderer.material.mainTexture = LoadTexture (filename);
     }
 
     private string GetCarTextureBasePath ()
@@ -499,11 +499,11 @@ public class CarSelectionController : UIController
 
     private void OnPopUpClose(PopUpResponse pType)
     {
-        print (pType.ToString() + " Loack State: " + _isLocked);
+        print (pType.ToString() + " Lock State: " + _isLocked);
         if(_isLocked)
         {
             // Closing the info popup brings the lock marker back, because the popup replaced it.
-            PopUpManager.GetInstance ().ShowLoackedPopUp (_lockPos, true);
+            PopUpManager.GetInstance ().ShowLockedPopUp (_lockPos, true);
         }
     }
     

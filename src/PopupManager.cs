@@ -212,7 +212,7 @@ public class PopUpManager : UIController
 		
 		titles.controlIsEnabled = false;
 		
-		// The locked marker's starting position is remembered here. HideLoackedPopUp can then put
+		// The locked marker's starting position is remembered here. HideLockedPopUp can then put
 		// it back after a caller has moved it.
 		_lockedPos = lockedGO.transform.position;
 		transform.localScale = new Vector3(CONST.DELTA_RATIO, 1, 1);
@@ -277,7 +277,7 @@ public class PopUpManager : UIController
 	/// When overridePos is set, only x and y are moved. The original z is kept so the marker stays
 	/// at its original depth.
 	/// </summary>
-	public void ShowLoackedPopUp(Vector3 posToSet, bool overridePos)
+	public void ShowLockedPopUp(Vector3 posToSet, bool overridePos)
 	{
 		lockedGO.SendMessage("Hide", false);
 		if(overridePos)
@@ -286,7 +286,7 @@ public class PopUpManager : UIController
 		}
 	}
 	
-	public void HideLoackedPopUp()
+	public void HideLockedPopUp()
 	{
 		lockedGO.transform.position = _lockedPos;
 		lockedGO.SendMessage("Hide", true);

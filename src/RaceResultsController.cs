@@ -36,7 +36,7 @@ public class RaceResultsController : UIController
 	
 	private int _diffLevel;
 	
-	private GameObject dirftModeTexts;
+	private GameObject driftModeTexts;
 	
 	private GameObject practiceModeTexts;
 	
@@ -98,10 +98,10 @@ public class RaceResultsController : UIController
 		
 		// The career total is kept per difficulty level, and the key is the base key with the
 		// level number appended.
-		_careerTotal = (long)PlayerPrefs.GetFloat(CONST.KEY_CAREER_TOATL+_diffLevel, 0f);
+		_careerTotal = (long)PlayerPrefs.GetFloat(CONST.KEY_CAREER_TOTAL+_diffLevel, 0f);
 
 		
-		dirftModeTexts = GameObject.Find("drift_result_text");
+		driftModeTexts = GameObject.Find("drift_result_text");
 		
 		practiceModeTexts = GameObject.Find("practice_result_text");
 		
@@ -125,7 +125,7 @@ public class RaceResultsController : UIController
 			_timeText = GameObject.Find("time_text").GetComponent<SpriteText>();
 			_topSpeedText = GameObject.Find("top_speed_text").GetComponent<SpriteText>();
 			
-			dirftModeTexts.SetActiveRecursively(false);
+			driftModeTexts.SetActiveRecursively(false);
 		}
 		
 		_unlockManager = UnlockManager.GetInstance();
@@ -137,7 +137,7 @@ public class RaceResultsController : UIController
 		submitBTN.methodToInvoke = "OnSubmit";
 		
 		// Only X is scaled, to fit the screen aspect ratio.
-		dirftModeTexts.transform.localScale = new Vector3(CONST.DELTA_RATIO, 1f, 1f);
+		driftModeTexts.transform.localScale = new Vector3(CONST.DELTA_RATIO, 1f, 1f);
 		practiceModeTexts.transform.localScale = new Vector3(CONST.DELTA_RATIO, 1f, 1f);
 		leaderBoardPopUp.transform.localScale = new Vector3(CONST.DELTA_RATIO, 1f, 1f);
 		// The leaderboard popup starts hidden; the keyboard result reveals it.
@@ -250,7 +250,7 @@ public class RaceResultsController : UIController
 			// leaderboard scene reads on return.
 			PlayerPrefs.SetFloat(CONST.KEY_RACE_SCORE, _raceTotal);
 			
-			PlayerPrefs.SetFloat(CONST.KEY_CAREER_TOATL+_diffLevel, _careerTotal + _raceTotal);
+			PlayerPrefs.SetFloat(CONST.KEY_CAREER_TOTAL+_diffLevel, _careerTotal + _raceTotal);
 		}
 	}
 	

@@ -223,12 +223,12 @@ public class TrackSelectionController : UIController {
 		_isLocked = _unlockManager.IsLocked(_unlockManager.NameToKey(strPrefix + (_currentIndex + 1)), _diffLevel);
 		if(_isLocked) {
 			if(_currentMode == CONST.DRIFT_TYPE1) {
-				PopUpManager.GetInstance().ShowLoackedPopUp(_driftLockPos, true);
+				PopUpManager.GetInstance().ShowLockedPopUp(_driftLockPos, true);
 			}else{
-				PopUpManager.GetInstance().ShowLoackedPopUp(_practiceLockPos, true);
+				PopUpManager.GetInstance().ShowLockedPopUp(_practiceLockPos, true);
 			}
 		}else{
-			PopUpManager.GetInstance().HideLoackedPopUp();
+			PopUpManager.GetInstance().HideLockedPopUp();
 		}
 	}
 	
@@ -344,12 +344,12 @@ public class TrackSelectionController : UIController {
 	/// The info popup replaces the lock overlay, so the overlay is shown again once it closes.
 	/// </summary>
 	private void OnPopUpClose(PopUpResponse pType) {
-		print(pType.ToString() + " Loack State: " + _isLocked);
+		print(pType.ToString() + " Lock State: " + _isLocked);
 		if(_isLocked) {
 			if(_currentMode == CONST.DRIFT_TYPE1) {
-				PopUpManager.GetInstance().ShowLoackedPopUp(_driftLockPos, true);
+				PopUpManager.GetInstance().ShowLockedPopUp(_driftLockPos, true);
 			}else{
-				PopUpManager.GetInstance().ShowLoackedPopUp(_practiceLockPos, true);
+				PopUpManager.GetInstance().ShowLockedPopUp(_practiceLockPos, true);
 			}
 		}
 	}

@@ -177,7 +177,7 @@ public class UnlockManager : MonoBehaviour {
 		PlayerPrefs.SetInt(CONST.KEY_SHOW_TUTORIAL, 1);
 		
 		//RESET LIFE TIME GAIN
-		PlayerPrefs.SetFloat(CONST.KEY_CAREER_TOATL, 0);
+		PlayerPrefs.SetFloat(CONST.KEY_CAREER_TOTAL, 0);
 		
 		//COLORS
 		PlayerPrefs.SetInt(CONST.KEY_LAST_SELECTED_CAR, 0);

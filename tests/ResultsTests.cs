@@ -14,7 +14,7 @@ public class ResultsTests {
 		PlayerPrefs.SetFloat(CONST.KEY_RACE_SCORE, score);
 		PlayerPrefs.SetFloat(CONST.KEY_RACE_TIME_LEFT, timeLeft);
 		PlayerPrefs.SetInt(CONST.KEY_RACE_FINISH_TYPE, finishType);
-		PlayerPrefs.SetFloat(CONST.KEY_CAREER_TOATL + diff, 1000);
+		PlayerPrefs.SetFloat(CONST.KEY_CAREER_TOTAL + diff, 1000);
 		if (before != null) before();
 		run.Do("load race_results", "wait 0.1");
 		return run;
@@ -51,7 +51,7 @@ public class ResultsTests {
 		float total = GameRun.Float(CONST.KEY_RACE_SCORE);
 		Assert.Contains("sprite text leaderboard_name: AceDriver", run.Show());
 		Assert.Contains("sprite text leaderboard_score: " + total, run.Show());
-		Assert.Equal(total, GameRun.Float(CONST.KEY_CAREER_TOATL + "1"));
+		Assert.Equal(total, GameRun.Float(CONST.KEY_CAREER_TOTAL + "1"));
 		run.Do("tap Submit", "wait 2");
 		Assert.Equal("leader_board", run.Scene);
 		Assert.Contains("sprite text popup_body: Sorry, your device / is offline. Submit your score / locally instead?", run.Show());
@@ -74,7 +74,7 @@ public class ResultsTests {
 		run.Do("wait 1");
 		Assert.Equal("6200", Text(run, "race_total_text"));
 		Assert.Equal("7200", Text(run, "current_total_text"));
-		Assert.Equal(7200f, GameRun.Float(CONST.KEY_CAREER_TOATL + "1"));
+		Assert.Equal(7200f, GameRun.Float(CONST.KEY_CAREER_TOTAL + "1"));
 		Assert.Equal(6200f, GameRun.Float(CONST.KEY_RACE_SCORE));
 		// The buttons answer with the locked sound until the unlock steps begin.
 		Assert.Contains("[sound] Audio/UI/locked_sound at volume 0.4", run.Do("tap Continue"));
@@ -93,7 +93,7 @@ public class ResultsTests {
 		run.Do("wait 1", "tap popup_no", "tap Back", "wait 3");
 		Assert.Equal("race_results", run.Scene);
 		Assert.Equal("31000", Text(run, "current_total_text"));
-		Assert.Equal(31000f, GameRun.Float(CONST.KEY_CAREER_TOATL + "1"));
+		Assert.Equal(31000f, GameRun.Float(CONST.KEY_CAREER_TOTAL + "1"));
 		Assert.Null(Body(run));
 		Assert.Contains("[sound] Audio/UI/select_sound at volume 0.4", run.Do("tap Leaderboard"));
 	}

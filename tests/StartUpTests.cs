@@ -202,10 +202,10 @@ public class StartUpTests {
 		PopUpManager popUp = PopUpManager.GetInstance();
 		GameObject locked = GameObject.Find("locked");
 		Vector3 home = locked.transform.position;
-		popUp.ShowLoackedPopUp(new Vector3(2, 3, 9), true);
+		popUp.ShowLockedPopUp(new Vector3(2, 3, 9), true);
 		Assert.Contains("control locked", run.Show());
 		Assert.Equal(new Vector3(2, 3, home.z), locked.transform.position);
-		popUp.HideLoackedPopUp();
+		popUp.HideLockedPopUp();
 		Assert.DoesNotContain("control locked", run.Show());
 		Assert.Equal(home, locked.transform.position);
 	}
