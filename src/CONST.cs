@@ -273,8 +273,6 @@ public class CONST {
 
 	// Initialize the ScreenResolutons variables.
 	public static void InitScreenResolutionsVariables() {
-		Resolution r = Screen.currentResolution;
-
 		SCREEN_RESOLUTION_WIDTH = Screen.width;
 		SCREEN_RESOLUTION_HEIGHT = Screen.height;
 		// 960x640 gives WIDTH_FACTOR 2.0 and HEIGHT_FACTOR 2.0. 1136x640 gives WIDTH_FACTOR about
@@ -290,16 +288,13 @@ public class CONST {
 		// 1.0 on a 3:2 screen and above 1.0 on wider screens. 568 / 480 is about 1.183.
 		SCREEN_WIDTH_DIFFERENCE_RATIO = (float)MODIFIED_WIDTH_WITH_RATIO / BASE_WIDTH;
 
-		float gFor320 = 480f;
-		float gFor480 = 320f; 
-		
 		// This works out to 480 / 320 = 1.5, the aspect of the BASE_WIDTH x BASE_HEIGHT layout.
-		float gLogic = gFor320 / gFor480;
-		float currentScreenRatio = (float)Screen.width / (float)Screen.height;
+		float baseRatio = (float)BASE_WIDTH / BASE_HEIGHT;
+		float currentScreenRatio = (float)Screen.width / Screen.height;
 		// DELTA_RATIO is the current aspect over 1.5, so it is 1.0 on 3:2 screens. 1136x640 gives
 		// 1.775 / 1.5, about 1.183, the same as SCREEN_WIDTH_DIFFERENCE_RATIO apart from integer
 		// truncation.
-		DELTA_RATIO = currentScreenRatio / gLogic ;  
+		DELTA_RATIO = currentScreenRatio / baseRatio ;  
 	}
 
 	// Initialize the Textures Properties.
@@ -360,7 +355,7 @@ public class CONST {
 			TRACK_TEX_OFFSET[2] = "Large/";
 			TRACK_TEX_OFFSET[3] = "Large/";
 			TRACK_TEX_OFFSET[4] = "Large/";
-			GARAGE_CAR_TEX_OFFSET = "car_textures_512/";;
+			GARAGE_CAR_TEX_OFFSET = "car_textures_512/";
 			IN_GAME_CAR_TEX_OFFSET =  "car_textures_512/";  
 		}
 	}

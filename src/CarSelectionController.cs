@@ -94,9 +94,7 @@ public class CarSelectionController : UIController
         GameUtil.AdjustGUIText (FindObjectsOfType(typeof(GUIText)));
         GameUtil.AdjustGUITexture (FindObjectsOfType (typeof(GUITexture)));
 
-        GameObject go = null;
-
-        go = GameObject.Find ("walls_mesh");
+        GameObject go = GameObject.Find ("walls_mesh");
         // GameObject.Find returns null if a mesh is missing, and then this line throws, so the
         // scene must contain every named object.
         garage01 = go.GetComponentInChildren (typeof(Renderer)) as Renderer;
@@ -118,13 +116,13 @@ public class CarSelectionController : UIController
          
         // The array order must match _carList and _carNames, because one index addresses all
         // three.
-        _cars [0] = GameObject.Find ("silvia_mesh") as GameObject;
-        _cars [1] = GameObject.Find ("pontiacgto_mesh") as GameObject;
-        _cars [2] = GameObject.Find ("impreza_mesh") as GameObject;
-        _cars [3] = GameObject.Find ("supra_mesh") as GameObject;
-        _cars [4] = GameObject.Find ("skyline_mesh") as GameObject;
-        _cars [5] = GameObject.Find ("mustang_mesh") as GameObject;
-        _cars [6] = GameObject.Find ("350z_mesh") as GameObject;
+        _cars [0] = GameObject.Find ("silvia_mesh");
+        _cars [1] = GameObject.Find ("pontiacgto_mesh");
+        _cars [2] = GameObject.Find ("impreza_mesh");
+        _cars [3] = GameObject.Find ("supra_mesh");
+        _cars [4] = GameObject.Find ("skyline_mesh");
+        _cars [5] = GameObject.Find ("mustang_mesh");
+        _cars [6] = GameObject.Find ("350z_mesh");
     
         go = GameObject.Find ("camera_marker");
         _baseTrans = GameObject.Find ("platform_mesh").transform;
@@ -206,7 +204,7 @@ public class CarSelectionController : UIController
         
         if (CONST.IS_IPAD) {
             // Scales by the width ratio to the base layout, then adds the UI Y offset.
-            float widthFactor = (float)Screen.width / (float)CONST.BASE_WIDTH;
+            float widthFactor = (float)Screen.width / CONST.BASE_WIDTH;
 
             touchMinY = (int)(touchMinY * widthFactor) + CONST.UI_Y_OFFSET;
             touchMaxY = (int)(touchMaxY * widthFactor) + CONST.UI_Y_OFFSET;
@@ -218,9 +216,7 @@ public class CarSelectionController : UIController
         touchMinY = (int)(touchMinY * CONST.HEIGHT_FACTOR);
         touchMaxY = (int)(touchMaxY * CONST.HEIGHT_FACTOR);
 
-        string filename = null;
-
-        filename = _carList [_currentIndex] as string;
+        string filename = _carList [_currentIndex] as string;
 
         _carSpec.texture = LoadTexture (ASSETS_PATH + filename);
 
@@ -316,9 +312,7 @@ public class CarSelectionController : UIController
         // Wraps around: from index 6 the next car is 0.
         _currentIndex = (_currentIndex + 1) % TOTAL_CAR;
 
-        string filename = null;
-
-        filename = _carList [_currentIndex] as string;
+        string filename = _carList [_currentIndex] as string;
 
         _carSpec.texture = LoadTexture (ASSETS_PATH + filename);
 
@@ -350,9 +344,7 @@ public class CarSelectionController : UIController
         // Adding TOTAL_CAR keeps the result non-negative: from 0 it goes to 6.
         _currentIndex = (_currentIndex - 1 + TOTAL_CAR) % TOTAL_CAR;
         
-        string filename = null;
-
-        filename = _carList [_currentIndex] as string;
+        string filename = _carList [_currentIndex] as string;
 
 
         _carSpec.texture = LoadTexture (ASSETS_PATH + filename);

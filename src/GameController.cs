@@ -372,7 +372,7 @@ public class GameController : MonoBehaviour
 		carRenderer = (Renderer)body.GetComponentInChildren(typeof(Renderer));
 		carRenderer.sharedMaterial.mainTexture = LoadTexture(texturePath);
 		
-		carController carCtrlRef = playerGo.AddComponent ("carController") as carController;
+		playerGo.AddComponent ("carController");
 		
 		Recorder recRef = (Recorder)playerGo.AddComponent ("Recorder");
 		
@@ -600,7 +600,7 @@ public class GameController : MonoBehaviour
 		// Material textures are cleared before the next level loads because the track materials
 		// are shared assets.
 		CleanUpLevel(); // just make sure the game is clean
-		Application.LoadLevel("race_results"); 
+		Application.LoadLevel(CONST.RACE_RESULT); 
 	}
 	
 	#endregion

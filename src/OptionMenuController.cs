@@ -303,8 +303,7 @@ public class OptionMenuController : UIController
 		//IPOD LIBRARY
 		if(state == ButtonToggleState.ToggleActive)
 		{
-			int oldLibUse = (int)state;
-			PlayerPrefs.SetInt(CONST.KEY_MUSIC_LIBRARY_USE, oldLibUse);
+			PlayerPrefs.SetInt(CONST.KEY_MUSIC_LIBRARY_USE, (int)state);
 			
 			// The flags are handed to the music picker through PlayerPrefs. "_using_picker_music"
 			// is reset to -1 first, so the poll below cannot read an earlier result.

@@ -150,17 +150,15 @@ public class RaceResultsController : UIController
 		
 		Invoke("HideLoadingScreen", 1f);
 	
-		string assetName = ASSETS_PATH;
-		
 		GameObject bgObj = GameObject.Find("bg");
 		
-		assetName = "Images/race_results/raceresults_background_"+_driftType;
+		string assetName = ASSETS_PATH + "raceresults_background_"+_driftType;
 		
 		bgObj.guiTexture.texture = Resources.Load(assetName, typeof(Texture)) as Texture;
 		
 		bgObj = GameObject.Find ("track_name");
 		
-		assetName = "Images/race_results/raceresults_"+_trackName;
+		assetName = ASSETS_PATH + "raceresults_"+_trackName;
 		
 		bgObj.guiTexture.texture = Resources.Load(assetName, typeof(Texture)) as Texture;
 		

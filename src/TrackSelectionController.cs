@@ -114,9 +114,9 @@ public class TrackSelectionController : UIController {
 		if(CONST.IS_IPAD) {
 			// Swipe band is authored for BASE_WIDTH; e.g. on a screen twice that width 30..200
 			// becomes 60..400 plus UI_Y_OFFSET.
-			float r = (float)Screen.width / (float)CONST.BASE_WIDTH;
-			touchMinY = (int)(touchMinY * r) + CONST.UI_Y_OFFSET;
-			touchMaxY = (int)(touchMaxY * r) + CONST.UI_Y_OFFSET;
+			float widthFactor = (float)Screen.width / CONST.BASE_WIDTH;
+			touchMinY = (int)(touchMinY * widthFactor) + CONST.UI_Y_OFFSET;
+			touchMaxY = (int)(touchMaxY * widthFactor) + CONST.UI_Y_OFFSET;
 			
 			_driftLockPos = new Vector3(0.24f, 0.42f, 0);
 			_practiceLockPos = new Vector3(0.4f, 0.42f, 0);
@@ -191,11 +191,9 @@ public class TrackSelectionController : UIController {
 	private void GoToNext() {
 		PlaySoundById(UISound.CHANGE_SELECTION_SOUND);
 		// Wraps forward, e.g. 4 -> 0.
-		_currentIndex = (_currentIndex + 1) % TrackSelectionController.TOTAL_TRACK;
+		_currentIndex = (_currentIndex + 1) % TOTAL_TRACK;
 		
-		string texName = null;
-		
-		texName = _trackList[_currentIndex] + _currentMode;
+		string texName = _trackList[_currentIndex] + _currentMode;
 		_bg.texture = LoadTexture(texName);
 		SyncUnlockLock();
 		
@@ -207,10 +205,8 @@ public class TrackSelectionController : UIController {
 	private void GoToPrev() {
 		PlaySoundById(UISound.CHANGE_SELECTION_SOUND);
 		// Adding TOTAL_TRACK keeps the operand non-negative so 0 wraps to 4 instead of -1.
-		_currentIndex = (_currentIndex - 1 + TrackSelectionController.TOTAL_TRACK) % TrackSelectionController.TOTAL_TRACK;
-		string texName = null;
-		
-		texName = _trackList[_currentIndex] + _currentMode;
+		_currentIndex = (_currentIndex - 1 + TOTAL_TRACK) % TOTAL_TRACK;
+		string texName = _trackList[_currentIndex] + _currentMode;
 		_bg.texture = LoadTexture(texName);
 		SyncUnlockLock();
 		

@@ -46,7 +46,7 @@ public class UIController : MonoBehaviour {
 	
 	private void StartBGMusic() {
 		if(playUIMusic) {
-			PlayerPrefs.SetString("_music_filename", "intro_loop");
+			PlayerPrefs.SetString("_music_filename", UIMusicController.INTRO_LOOP);
 			PlayerPrefs.SetInt("_play_music", 1);
 		}
 	}

@@ -46,7 +46,7 @@ public class UIMusicController : MonoBehaviour {
             lastPlayedSong = trackName;
 
             //For stack tracks play track other than last track played
-            if (trackName == "track") {
+            if (trackName == TRACK) {
 
                 int index;
                 // Each "track" request alternates between 01 and 03, for example 01 then 03 then

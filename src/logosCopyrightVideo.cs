@@ -72,7 +72,7 @@ public class logosCopyrightVideo : MonoBehaviour {
 	}
 	
 	private void gotoMenu() {
-		Application.LoadLevel("mainMenu");
+		Application.LoadLevel(CONST.MAIN_MENU);
 	}
 	
 	private void DefineDeviceClass() {

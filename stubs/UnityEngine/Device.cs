@@ -14,7 +14,6 @@ namespace UnityEngine {
 	public static class Screen {
 		public static int width = 480;
 		public static int height = 320;
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 	}
 
 	public static class Application {

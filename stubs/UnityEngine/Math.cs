@@ -149,10 +149,6 @@ namespace UnityEngine {
 		public override string ToString() { return string.Format("({0}, {1}, {2}, {3})", x, y, width, height); }
 	}
 
-	public struct Resolution {
-		public int width, height;
-	}
-
 	public static class Mathf {
 		public const float Infinity = float.PositiveInfinity;
 		public const float Deg2Rad = (float)(Math.PI / 180);
